@@ -49,6 +49,44 @@ namespace MelvoTix {
             // Cleanup already ran, so the finalizer must not repeat it.
             System.GC.SuppressFinalize(this);
         }
+
+        public void Finalize() {
+            if ((m_ConnectionPoint != null)) {
+                Marshal.ReleaseComObject(m_ConnectionPoint);
+                m_ConnectionPoint = null;
+            }
+        }
+    }
+    
+    [ComImport()]
+    [Guid("A6EF9860-C720-11D0-9337-00A0C90DCAA9")]
+    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    public interface IFBControl {
+        void GetDispID([MarshalAs(UnmanagedType.BStr)] string bstrName, uint grfdex, out int pid);
+        void RemoteInvokeEx(int id, uint lcid, uint dwFlags, ref stdole.DISPPARAMS pdp, [MarshalAs(UnmanagedType.Struct)] out object pvarRes, out stdole.EXCEPINFO pei, IServiceProvider pspCaller, uint cvarRefArg, ref uint rgiRefArg, [MarshalAs(UnmanagedType.Struct)] ref object rgvarRefArg);
+        void DeleteMemberByName([MarshalAs(UnmanagedType.BStr)] string bstrName, uint grfdex);
+        void DeleteMemberByDispID(int id);
+        void GetMemberProperties(int id, uint grfdexFetch, out uint pgrfdex);
+        void GetMemberName(int id, [MarshalAs(UnmanagedType.BStr)] out string pbstrName);
+        void GetNextDispID(uint grfdex, int id, out int pid);
+        void GetNameSpaceParent([MarshalAs(UnmanagedType.IUnknown)] out object ppunk);
+    }
+    
+    [ComImport()]
+    [Guid("6D5140C1-7436-11CE-8034-00AA006009FA")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface IServiceProvider {
+    }
+    
+    [ComImport()]
+    [Guid("9FBAB4E0-1B54-512E-B208-D09342FE7660")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface IFBComEventSource {
+    }
+    
+    [ComEventInterface(typeof(IFBComEventSource), typeof(IFBComEventSource_EventProvider))]
+    [ComVisible(false)]
+    public interface IFBComEventSource_Event {
     }
 }
 #pragma warning restore 1591
