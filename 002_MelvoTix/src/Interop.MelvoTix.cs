@@ -85,7 +85,6 @@ namespace MelvoTix {
     }
     
     [ComEventInterface(typeof(IFBComEventSource), typeof(IFBComEventSource_EventProvider))]
-    [ComVisible(false)]
     public interface IFBComEventSource_Event {
     }
 }
